@@ -22,8 +22,6 @@ public static class Host
         Application.quitting += Stop;
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
-        // The first frame loads the scene and the second starts its scripts.
-        Step();
         Step();
     }
 

@@ -321,7 +321,7 @@ namespace UnityEngine
             scenes[index] = (name, build);
         }
 
-        /// <summary>Runs one frame: Start where due, Update, the coroutines, then a pending scene load.</summary>
+        /// <summary>Runs one frame: Start where due, Update, the coroutines, then a pending scene load and its Start.</summary>
         public static void Frame(float seconds = 1f / 60)
         {
             frameCount++;
@@ -329,11 +329,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
             Time.unscaledTime += seconds;
-            foreach (var mb in Live().Where(mb => !mb.started))
-            {
-                mb.started = true;
-                Call(mb, "Start");
-            }
+            StartAll();
             foreach (var mb in Live().Where(mb => mb.started))
             {
                 Call(mb, "Update");
@@ -357,6 +353,15 @@ namespace UnityEngine
             if (pendingScene != null)
             {
                 Load(pendingScene.Value);
+            }
+        }
+
+        static void StartAll()
+        {
+            foreach (var mb in Live().Where(mb => !mb.started))
+            {
+                mb.started = true;
+                Call(mb, "Start");
             }
         }
 
@@ -401,6 +406,8 @@ namespace UnityEngine
             scenes[index].build();
             loading = false;
             WakeAll();
+            // Unity handles no input between a load and its scripts' Start, so they start here.
+            StartAll();
         }
 
         internal static void Call(MonoBehaviour mb, string name, object value = null)
