@@ -697,6 +697,7 @@ public class GameLogicScript : MonoBehaviour
     }
     private void animateDialog(GameObject gameObj, Vector3 points)
     {
+        iTween.MoveTo(gameObj, iTween.Hash("position", points, "islocal", true, "easeType", iTween.EaseType.linear, "time", 1f));
     }
     #endregion
 

@@ -7,7 +7,8 @@ public class GameManager{
 
 	private GameManager(){
 
-
+		// The ad service calls back when a rewarded video has been watched to the end.
+		ConsoliAds.Instance.onRewardedVideoCompleted += () => Rewardvideo = true;
 
 	}
 

@@ -299,6 +299,7 @@ public class MainMenuScript : MonoBehaviour
     }
     private void animateDialog(GameObject gameObj, Vector3 points)
     {
+        iTween.MoveTo(gameObj, iTween.Hash("position", points, "islocal", true, "easeType", iTween.EaseType.linear, "time", 1f));
 
     }
 

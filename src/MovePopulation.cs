@@ -20,6 +20,7 @@ public class MovePopulation : MonoBehaviour {
     {
 
         iniPos = gameObject.transform.position;
+        iTween.MoveTo(gameObject, iTween.Hash("position", destPoint.transform.position, "easeType", iTween.EaseType.linear, "time", time, "oncomplete", "reverseAnim"));
 
     }
 

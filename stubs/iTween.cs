@@ -1,4 +1,4 @@
-// Stand-in for iTween, the tweening library: ScaleTo and PunchPosition with the keys that src/ gives.
+// Stand-in for iTween, the tweening library: ScaleTo, MoveTo and PunchPosition with the keys that src/ gives.
 // The tween is a component on its object that runs over "time" seconds of scaled game time, loops
 // back and forth with looptype pingPong, and calls "oncomplete" by name on "oncompletetarget" (the
 // object itself when none is given) when done.
@@ -31,6 +31,13 @@ public class iTween : MonoBehaviour
     public static void ScaleTo(GameObject target, Hashtable args)
     {
         Launch(target, args, "scale", target.transform.localScale).to = Axes(args, target.transform.localScale);
+    }
+
+    /// <summary>Moves the object to "position": its local position with "islocal" true, else its world one.</summary>
+    public static void MoveTo(GameObject target, Hashtable args)
+    {
+        bool local = args["islocal"] is true;
+        Launch(target, args, local ? "movelocal" : "move", local ? target.transform.localPosition : target.transform.position).to = (Vector3)args["position"];
     }
 
     /// <summary>Shakes the local position by the amounts given and brings it back.</summary>
@@ -75,9 +82,18 @@ public class iTween : MonoBehaviour
             return;
         }
         float t = Math.Min((elapsed - delay + 0.0001f) / time, 1f);
+        Vector3 step = from + (to - from) * t;
         if (type == "scale")
         {
-            transform.localScale = from + (to - from) * t;
+            transform.localScale = step;
+        }
+        else if (type == "move")
+        {
+            transform.position = step;
+        }
+        else if (type == "movelocal")
+        {
+            transform.localPosition = step;
         }
         else
         {
