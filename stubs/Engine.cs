@@ -187,7 +187,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal float wakeAt;
+        internal double wakeAt;
         internal int frame;
 
         internal bool Step()
@@ -196,7 +196,7 @@ namespace UnityEngine
             {
                 return false;
             }
-            wakeAt = Time.time + (routine.Current is WaitForSeconds wait ? wait.seconds : 0);
+            wakeAt = Engine.clock + (routine.Current is WaitForSeconds wait ? wait.seconds : 0);
             frame = Engine.frameCount;
             return true;
         }
@@ -295,6 +295,8 @@ namespace UnityEngine
         internal static int activeScene;
         internal static int? pendingScene;
         internal static bool loading;
+        // Scaled game time, summed in double so that sixty frames of 1/60 s make a second.
+        internal static double clock;
         public static int frameCount;
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -308,6 +310,7 @@ namespace UnityEngine
             activeScene = 0;
             pendingScene = null;
             frameCount = 0;
+            clock = 0;
             Time.timeScale = 1;
             Time.time = Time.deltaTime = Time.timeSinceLevelLoad = Time.unscaledTime = 0;
             Input.Clear();
@@ -326,7 +329,8 @@ namespace UnityEngine
         {
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
-            Time.time += Time.deltaTime;
+            clock += seconds * Time.timeScale;
+            Time.time = (float)clock;
             Time.timeSinceLevelLoad += Time.deltaTime;
             Time.unscaledTime += seconds;
             StartAll();
@@ -345,7 +349,7 @@ namespace UnityEngine
                     coroutines.Remove(c);
                 }
                 // The tolerance keeps sums of 1/60 s from falling a hair short of a wait.
-                else if (frameCount > c.frame && Time.time + 0.0001f >= c.wakeAt && !c.Step())
+                else if (frameCount > c.frame && clock + 1e-9 >= c.wakeAt && !c.Step())
                 {
                     coroutines.Remove(c);
                 }
