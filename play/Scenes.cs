@@ -94,7 +94,7 @@ public static class Scenes
         car.light1 = Obj("Light1", car.lights.transform);
         car.light2 = Obj("Light2", car.lights.transform);
         // The pedals, looked at by hcamera: a touch at an object's x and y hits it.
-        Pedal("Gas", 300, 0).AddComponent<Animation>();
+        Pedal("Gas", 300, 0);
         Pedal("Break", 200, 0);
         Pedal("Gearlevel", -300, 0).AddComponent<Animation>();
         Pedal("Gear_Base", -300, 1);
@@ -127,7 +127,7 @@ public static class Scenes
         GameObject[] labels = Many("HelpLabel", 9, tutorialBG.transform);
         (string name, UnityAction handler, bool rcc)[] tutorialButtons =
         {
-            ("GasButton", (UnityAction)harvest.MousePointerDown + harvest.TractorMoveForward + harvest.MousePointerUp, true),
+            ("GasButton", (UnityAction)harvest.MousePointerDown + harvest.TractorMoveForward + harvest.MousePointerUp, false),
             ("RightArrowButton", null, true), ("LeftArrowButton", null, true), ("HandBrakeButton", null, true),
             ("BrakeButton", harvest.TractorMoveBackward, true), ("pause_btn", logic.pauseButton, true),
             ("camera_btn", logic.CameraChange_Method, true), ("Minus_Btn", null, false), ("Plus_Btn", null, false),
