@@ -87,7 +87,7 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
+        public Vector3 origin;
     }
 
     public struct RaycastHit
@@ -105,7 +105,7 @@ namespace UnityEngine
         /// <summary>A plain model: screen points are world x and y, looked at along z.</summary>
         public Ray ScreenPointToRay(Vector3 pos)
         {
-            return new Ray { origin = new Vector3(pos.x, pos.y, float.MinValue), direction = Vector3.forward };
+            return new Ray { origin = new Vector3(pos.x, pos.y, float.MinValue) };
         }
     }
 

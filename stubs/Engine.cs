@@ -35,11 +35,6 @@ namespace UnityEngine
             return Engine.objects.Where(go => includeInactive || go.activeInHierarchy)
                 .SelectMany(go => go.components.Cast<Object>().Prepend(go)).OfType<T>().ToArray();
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return FindObjectsOfType<T>().FirstOrDefault();
-        }
     }
 
     public class GameObject : Object
@@ -137,7 +132,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
 
         public override string name
         {
@@ -262,8 +256,6 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
-        public int childCount { get { return children.Count; } }
-
         public Transform GetChild(int index)
         {
             return children[index];
@@ -297,7 +289,7 @@ namespace UnityEngine
         internal static bool loading;
         // Scaled game time, summed in double so that sixty frames of 1/60 s make a second.
         internal static double clock;
-        public static int frameCount;
+        internal static int frameCount;
         static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>Empties the engine and its stand-ins: no scene, no objects, no preferences.</summary>

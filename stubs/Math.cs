@@ -41,8 +41,6 @@ namespace UnityEngine
     {
         private Vector3 angles;
 
-        public static Quaternion identity { get { return default; } }
-
         public Vector3 eulerAngles
         {
             get { return new Vector3(Wrap(angles.x), Wrap(angles.y), Wrap(angles.z)); }

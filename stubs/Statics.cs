@@ -49,7 +49,7 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
 
     public enum KeyCode { Escape = 27 }
 
@@ -98,11 +98,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { values[key] = value; }
 
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        }
-
         public static void SetString(string key, string value) { values[key] = value; }
     }
 
@@ -140,7 +135,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     /// <summary>The load happens at the end of the frame.</summary>
@@ -158,7 +152,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Engine.scenes[Engine.activeScene].name, buildIndex = Engine.activeScene };
+            return new Scene { name = Engine.scenes[Engine.activeScene].name };
         }
     }
 }

@@ -81,7 +81,7 @@ public class MainMenuTests : GameTest
         Run("tap RateCloseBtn", "wait 1");
         Assert.Equal(Hidden, Obj("RateUsBackDialog").transform.localScale);
         Run("key Escape", "tap ExitRateBtn", "tap EmailBtn");
-        Assert.NotEqual("", PlayerPrefs.GetString("RatingDate"));
+        Assert.IsType<string>(PlayerPrefs.values["RatingDate"]);
         string printed = Printed();
         Assert.Contains("OpenURL https://example.com/store", printed);
         Assert.Contains("OpenURL mailto:support@example.com?subject=Feeback&body=\n", printed);
