@@ -395,7 +395,6 @@ namespace UnityEngine
                     go.Remove();
                 }
             }
-            coroutines.RemoveAll(c => c.owner.gameObject.destroyed);
             activeScene = index;
             Time.timeSinceLevelLoad = 0;
             loading = true;

@@ -14,7 +14,8 @@ public class iTween : MonoBehaviour
     private string type;
     private Hashtable args;
     private Vector3 from, to;
-    private float time, delay, elapsed;
+    private float time, delay;
+    private double startedAt;
 
     /// <summary>Takes the pairs as given, whatever a key's type; string keys match whatever their case.</summary>
     public static Hashtable Hash(params object[] args)
@@ -61,6 +62,7 @@ public class iTween : MonoBehaviour
         tween.from = from;
         tween.time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
         tween.delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
+        tween.startedAt = Engine.clock;
         return tween;
     }
 
@@ -76,12 +78,12 @@ public class iTween : MonoBehaviour
 
     void Update()
     {
-        elapsed += Time.deltaTime;
-        if (elapsed < delay)
+        double elapsed = Engine.clock - startedAt - delay;
+        if (elapsed < 0)
         {
             return;
         }
-        float t = Math.Min((elapsed - delay + 0.0001f) / time, 1f);
+        float t = (float)Math.Min((elapsed + 1e-9) / time, 1);
         Vector3 step = from + (to - from) * t;
         if (type == "scale")
         {
@@ -106,7 +108,7 @@ public class iTween : MonoBehaviour
         if (args["looptype"] is LoopType.pingPong)
         {
             (from, to) = (to, from);
-            elapsed = delay;
+            startedAt = Engine.clock - delay;
             return;
         }
         Destroy(this);
