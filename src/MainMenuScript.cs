@@ -243,12 +243,13 @@ public class MainMenuScript : MonoBehaviour
     }
 
     /// <summary>
-    /// When the menu is enabled and val is 1, both blocks run and the rating page opens twice.
+    /// val 0 closes the rating dialog and val 1 the exit dialog; either stores the rating date and
+    /// opens the store page once.
     /// </summary>
     public void RateUsBtn(int val)
     {
 
-        if (isMainMenuEnable)
+        if (val == 0)
         {
 
             isMainMenuEnable = true;

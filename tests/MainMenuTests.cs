@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -35,7 +36,7 @@ public class MainMenuTests : GameTest
     {
         Run("tap RaceBtn", "tap RaceBtn", "wait 0.1");
         Assert.Equal("TrackSelection", Scene());
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(Printed(), "Enter in Game Mode"));
+        Assert.Single(Regex.Matches(Printed(), "Enter in Game Mode"));
     }
 
     [Fact]
@@ -74,16 +75,29 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void Rating_HideStoresAndOpensTheStore_EmailOpensMailto()
+    public void Rating_RateStoresAndOpensTheStoreOnce_HideCloses_EmailOpensMailto()
     {
         Revisit();
         Revisit();
-        Run("tap RateCloseBtn", "wait 1");
+        Run("tap RateBtn", "wait 1");
         Assert.Equal(Hidden, Obj("RateUsBackDialog").transform.localScale);
-        Run("key Escape", "tap ExitRateBtn", "tap EmailBtn");
         Assert.IsType<string>(PlayerPrefs.values["RatingDate"]);
         string printed = Printed();
-        Assert.Contains("OpenURL https://example.com/store", printed);
+        Assert.Single(Regex.Matches(printed, "OpenURL https://example.com/store"));
+        Assert.Single(Regex.Matches(printed, "RateUs, 0"));
+        Run("tap RaceBtn", "wait 0.1");
+        Assert.Equal("TrackSelection", Scene());
+        Run("tap BackBtn", "wait 0.1");
+        Revisit();
+        Revisit();
+        Run("wait 1");
+        Assert.Equal(Shown, Obj("RateUsBackDialog").transform.localScale);
+        Run("tap RateCloseBtn", "wait 1");
+        Assert.Equal(Hidden, Obj("RateUsBackDialog").transform.localScale);
+        Printed();
+        Run("key Escape", "tap ExitRateBtn", "tap EmailBtn");
+        printed = Printed();
+        Assert.Single(Regex.Matches(printed, "OpenURL https://example.com/store"));
         Assert.Contains("OpenURL mailto:support@example.com?subject=Feeback&body=\n", printed);
     }
 
