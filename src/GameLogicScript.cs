@@ -655,6 +655,7 @@ public class GameLogicScript : MonoBehaviour
         {
             GameManager.Instance.helpEnable = false;
             GameManager.Instance.pauseStatus = true;
+            helpScreen.SetActive(true);
             animateDialog(GameObject.Find("HelpScreen"), new Vector3(0, 0, 6));
             GameObject.Find("HelpScreen").transform.localPosition = new Vector3(0, 0, 6);
         }

@@ -169,16 +169,14 @@ public class GameplayTests : GameTest
     [Fact]
     public void HelpInGame_StopsTheClockWhileOpen()
     {
-        Play(2);
-        Run("tap HelpCloseBtn");
+        Play(1);
         float before = GameManager.Instance.timerTime;
-        Run("wait 1");
-        Assert.Equal(-900, Obj("HelpScreen").transform.localPosition.x);
-        Assert.True(GameManager.Instance.timerTime < before);
-        before = GameManager.Instance.timerTime;
         Run("tap HelpBtn", "wait 2");
         Assert.Equal(OnScreen, Obj("HelpScreen").transform.localPosition);
         Assert.Equal(before, GameManager.Instance.timerTime);
+        Run("tap HelpCloseBtn", "wait 1");
+        Assert.Equal(-900, Obj("HelpScreen").transform.localPosition.x);
+        Assert.True(GameManager.Instance.timerTime < before);
     }
 
     [Fact]
