@@ -65,8 +65,14 @@ public static class Scenes
     static void GamePlay()
     {
         Music();
-        var logic = Obj("GameLogic").AddComponent<GameLogicScript>();
+        GameObject logicObj = Obj("GameLogic");
         Transform canvas = Obj("GamePLayCanvasItem").transform;
+        // HarvestController is added first, so that its Update still sees the win flag, which
+        // GameLogicScript's Update clears, and stops the work sounds.
+        GameObject controls = Obj("Controls", canvas);
+        var harvest = controls.AddComponent<HarvestController>();
+        var logic = logicObj.AddComponent<GameLogicScript>();
+        logic.controlsObj = controls;
 
         // The tractor and its cameras.
         GameObject player = Obj("Player", null, "Player");
@@ -100,8 +106,6 @@ public static class Scenes
         Pedal("Gear_Base", -300, 1);
 
         // The gameplay canvas: controls, dialogs and bars.
-        GameObject controls = logic.controlsObj = Obj("Controls", canvas);
-        var harvest = controls.AddComponent<HarvestController>();
         harvest.harvesterBladesObj = Obj("HarvesterBlades", player.transform);
         harvest.waterSprayObj = Obj("WaterSpray", player.transform);
         harvest.harvestSprites = new[] { new Sprite { name = "HarvestOff" }, new Sprite { name = "HarvestOn" } };

@@ -115,9 +115,11 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void Win_BarThenDialogWithStars_UnlocksNextTrack_SetsTruckcounter()
+    public void Win_BarThenDialogWithStars_UnlocksNextTrack_SetsTruckcounter_StopsWorkSounds()
     {
-        WinLevel2();
+        Play(2);
+        Run("tap WaterSplaterBtn", "tap GasButton", "enter Player plowfield 341", "wait 10");
+        Assert.False(Obj("WateringSound").GetComponent<AudioSource>().isPlaying);
         Assert.Equal(OnScreen, Obj("DialogBox").transform.localPosition);
         Assert.True(Obj("WinText").activeSelf);
         Assert.True(Obj("NextButton").activeSelf);
