@@ -160,7 +160,7 @@ public static class Host
         }
         if (go.GetComponent<AudioSource>() is AudioSource audio)
         {
-            text += " playing=" + audio.isPlaying;
+            text += " playing=" + audio.isPlaying + " pitch=" + audio.pitch.ToString("0.00");
         }
         return text;
     }

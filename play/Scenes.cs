@@ -99,6 +99,7 @@ public static class Scenes
         car.lights = Obj("BrakeLights", player.transform);
         car.light1 = Obj("Light1", car.lights.transform);
         car.light2 = Obj("Light2", car.lights.transform);
+        car.lights.SetActive(false);
         // The pedals, looked at by hcamera: a touch at an object's x and y hits it.
         Pedal("Gas", 300, 0);
         Pedal("Break", 200, 0);

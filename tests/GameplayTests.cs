@@ -223,7 +223,9 @@ public class GameplayTests : GameTest
         Assert.Equal(39, wheels[2].GetComponent<WheelCollider>().motorTorque);
         Assert.Equal(39, wheels[3].GetComponent<WheelCollider>().motorTorque);
         Assert.Equal(0, wheels[0].GetComponent<WheelCollider>().motorTorque);
-        Assert.True(Script<CarController>().carIdle_audio.pitch > 1.2f);
+        Run("show Player");
+        Assert.Matches(@"pitch=1\.[2-9]", Printed());
+        Assert.False(Obj("BrakeLights").activeSelf);
         Run("touch Gas ended", "touch Break began", "wait 0.1");
         foreach (Transform wheel in wheels)
         {
