@@ -47,6 +47,7 @@ public static class Host
                     break;
                 case "tilt": Input.acceleration = new Vector3(float.Parse(w[1]), 0, 0); break;
                 case "enter": Enter(w[1], w[2], w.Length > 3 ? int.Parse(w[3]) : 1); break;
+                case "leave": Leave(w[1], w[2]); break;
                 case "wait":
                     for (int i = (int)Math.Round(float.Parse(w[1]) * 60); i > 0; i--)
                     {
@@ -73,7 +74,7 @@ public static class Host
                     break;
                 case "quit": running = false; break;
                 default:
-                    Console.WriteLine("usage: tap NAME | touch NAME began|ended | key Escape | tilt X | enter A B [N] | wait SECONDS | background | show NAME... | prefs | quit");
+                    Console.WriteLine("usage: tap NAME | touch NAME began|ended | key Escape | tilt X | enter A B [N] | leave A B | wait SECONDS | background | show NAME... | prefs | quit");
                     break;
             }
         }
@@ -113,7 +114,7 @@ public static class Host
         Step();
     }
 
-    /// <summary>A runs into up to count active objects named or tagged other, one a frame.</summary>
+    /// <summary>A runs into up to count active objects named or tagged other, one a frame, and stays inside.</summary>
     static void Enter(string name, string other, int count)
     {
         GameObject a = GameObject.Find(name);
@@ -124,10 +125,20 @@ public static class Host
         {
             a.SendMessage("OnTriggerEnter", b.GetComponent<Collider>());
             b.SendMessage("OnTriggerEnter", a.GetComponent<Collider>());
-            a.SendMessage("OnTriggerExit", b.GetComponent<Collider>());
-            b.SendMessage("OnTriggerExit", a.GetComponent<Collider>());
             Step();
         }
+    }
+
+    /// <summary>A leaves the active objects named or tagged other.</summary>
+    static void Leave(string name, string other)
+    {
+        GameObject a = GameObject.Find(name);
+        foreach (GameObject b in UnityEngine.Object.FindObjectsOfType<GameObject>().Where(go => go != a && (go.name == other || go.CompareTag(other))))
+        {
+            a.SendMessage("OnTriggerExit", b.GetComponent<Collider>());
+            b.SendMessage("OnTriggerExit", a.GetComponent<Collider>());
+        }
+        Step();
     }
 
     static string Describe(string name)

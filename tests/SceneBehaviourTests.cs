@@ -15,9 +15,9 @@ public class SceneBehaviourTests : GameTest
 
         GameObject toggle = Obj("ToggleTrigger");
         Assert.False(toggle.GetComponent<Renderer>().enabled);
-        toggle.SendMessage("OnTriggerEnter", Obj("Player").GetComponent<Collider>());
-        Assert.True(toggle.GetComponent<Renderer>().enabled);
         Run("enter Player ToggleTrigger");
+        Assert.True(toggle.GetComponent<Renderer>().enabled);
+        Run("leave Player ToggleTrigger");
         Assert.False(toggle.GetComponent<Renderer>().enabled);
 
         Run("enter Player Target", "enter Player BusStop");
