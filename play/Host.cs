@@ -67,6 +67,10 @@ public static class Host
                     }
                     break;
                 case "prefs":
+                    if (w.Length > 2)
+                    {
+                        PlayerPrefs.SetInt(w[1], int.Parse(w[2]));
+                    }
                     foreach (var pref in PlayerPrefs.values)
                     {
                         Console.WriteLine(pref.Key + "=" + pref.Value);
@@ -74,7 +78,7 @@ public static class Host
                     break;
                 case "quit": running = false; break;
                 default:
-                    Console.WriteLine("usage: tap NAME | touch NAME began|ended | key Escape | tilt X | enter A B [N] | leave A B | wait SECONDS | background | show NAME... | prefs | quit");
+                    Console.WriteLine("usage: tap NAME | touch NAME began|ended | key Escape | tilt X | enter A B [N] | leave A B | wait SECONDS | background | show NAME... | prefs [NAME NUMBER] | quit");
                     break;
             }
         }
