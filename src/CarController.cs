@@ -425,7 +425,7 @@ public class CarController : MonoBehaviour
             }
             
 
-            // Braking zeroes rear motor torque so the rear wheels do not push against the brakes.
+            // Braking zeroes motor torque so no wheel pushes against the brakes.
             if (brake > 0)
             {
 
@@ -433,6 +433,8 @@ public class CarController : MonoBehaviour
                 GetCollider(1).brakeTorque = brake;
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
+                GetCollider(0).motorTorque = 0.0f;
+                GetCollider(1).motorTorque = 0.0f;
                 GetCollider(2).motorTorque = 0.0f;
                 GetCollider(3).motorTorque = 0.0f;
 
@@ -502,7 +504,7 @@ public class CarController : MonoBehaviour
     }
     /// <summary>
     /// Holds the car with mass × 0.9 on all wheels, ten times the driving brake factor, and cuts
-    /// rear drive.
+    /// drive.
     /// </summary>
     private void Pause(bool val)
     {
@@ -518,6 +520,8 @@ public class CarController : MonoBehaviour
         GetCollider(1).brakeTorque = GetComponent<Rigidbody>().mass * .9f;
         GetCollider(2).brakeTorque = GetComponent<Rigidbody>().mass * .9f;
         GetCollider(3).brakeTorque = GetComponent<Rigidbody>().mass * .9f;
+        GetCollider(0).motorTorque = 0.0f;
+        GetCollider(1).motorTorque = 0.0f;
         GetCollider(2).motorTorque = 0.0f;
         GetCollider(3).motorTorque = 0.0f;
 

@@ -236,5 +236,14 @@ public class GameplayTests : GameTest
         Assert.False(Script<CarController>().isForwardGear);
         Assert.True(Obj("Gearlevel").GetComponent<Animation>().IsPlaying("GearDownAnimation"));
         Assert.Equal(-39, wheels[3].GetComponent<WheelCollider>().motorTorque);
+        PlayerPrefs.SetInt("fourwheeldrive", 1);
+        Run("touch Gas ended", "tap pause_btn", "tap RestartBtn", "wait 0.1", "tap StartDriveBtn", "wait 2", "touch Gas began", "wait 1");
+        wheels = Script<CarController>().wheels;
+        Assert.Equal(39, wheels[0].GetComponent<WheelCollider>().motorTorque);
+        Run("touch Break began");
+        foreach (Transform wheel in wheels)
+        {
+            Assert.Equal(0, wheel.GetComponent<WheelCollider>().motorTorque);
+        }
     }
 }
