@@ -267,9 +267,8 @@ public class GameLogicScript : MonoBehaviour
         {
             if (!GameManager.Instance.gameFreeMode && !GameManager.Instance.trackViewStatus && !stopTime)
             {
-                // The countdown drops by 0.05 per frame and is not scaled by deltaTime. At 60 fps,
-                // 240 lasts about 80 seconds.
-                lapTime -= .05f;
+                // The countdown drops by the frame's game time, so 240 lasts four minutes.
+                lapTime -= Time.deltaTime;
             }
 
             GameManager.Instance.timerTime = lapTime;
@@ -484,7 +483,7 @@ public class GameLogicScript : MonoBehaviour
     }
     /// <summary>
     /// Adds 100 to lapTime. timerTime is set to 100 at once, but the next Update overwrites it with
-    /// lapTime. For example, a lapTime of -0.05 becomes 99.95.
+    /// lapTime. For example, a lapTime of -0.01 becomes 99.99.
     /// </summary>
     private void ExtendTime()
     {

@@ -45,10 +45,10 @@ public class GameplayTests : GameTest
     {
         Play(1);
         Obj("Player").GetComponent<Rigidbody>().velocity = new Vector3(10, 0, 0);
-        Run("wait 73");
+        Run("wait 211");
         Assert.True(GameManager.Instance.timerTime < 30);
         Assert.True(Obj("FuelSound").GetComponent<AudioSource>().isPlaying);
-        Run("wait 8");
+        Run("wait 30");
     }
 
     [Fact]

@@ -11,9 +11,9 @@ public class RuleTests : GameTest
     }
 
     [Theory]
-    [InlineData(56, 2)]
-    [InlineData(65, 1)]
-    [InlineData(71, 0)]
+    [InlineData(185, 2)]
+    [InlineData(210, 1)]
+    [InlineData(225, 0)]
     public void Stars_FollowTheFuelLeftAtTheWin(int secondsBeforeWork, int stars)
     {
         Play(2);
