@@ -62,6 +62,7 @@ public class GameLogicScript : MonoBehaviour
     }
 
     #region TrackViewVideo
+    private System.Collections.IEnumerator trackView;
     private System.Collections.IEnumerator Track_View_Method()
     {
         // The gameplay canvas is moved to x=1200 during the track view. It returns to x=0 after 20
@@ -86,7 +87,7 @@ public class GameLogicScript : MonoBehaviour
         if (GameManager.Instance.trackViewStatus)
         {
             skipeTrackVideoBtn.SetActive(true);
-            StartCoroutine(Track_View_Method());
+            StartCoroutine(trackView = Track_View_Method());
         }
         else
         {
@@ -229,7 +230,7 @@ public class GameLogicScript : MonoBehaviour
             levelCompleteBarObj.SetActive(true);
             // The bar grows over 5 seconds, then iTween calls gameWin on this object. The clear
             // below stops a second tween from starting.
-            iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "easeType", "islocal", true, iTween.EaseType.linear, "time", 5f, "onComplete", "gameWin", "oncompletetarget", (this.gameObject)));
+            iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "gameWin", "oncompletetarget", (this.gameObject)));
             youWinGame = false;
             GameObject.Find("FuelSound").GetComponent<AudioSource>().Stop();
         }
@@ -370,7 +371,7 @@ public class GameLogicScript : MonoBehaviour
     private System.Collections.IEnumerator LevelBar_IEnumerator()
     {
         levelCompleteBarObj.SetActive(true);
-        iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "easeType", "islocal", true, iTween.EaseType.linear, "time", 5f, "onComplete", "HidetheLevelBar", "oncompletetarget", (this.gameObject)));
+        iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "HidetheLevelBar", "oncompletetarget", (this.gameObject)));
         yield return new WaitForSeconds(4.0f);
         // Setting this flag makes Update run the win bar and, through it, gameWin.
         youWinGame = true;
@@ -688,7 +689,7 @@ public class GameLogicScript : MonoBehaviour
     /// </summary>
     public void Skipe_Track_Video_Method()
     {
-        StopCoroutine(Track_View_Method());
+        StopCoroutine(trackView);
         animationCamera.SetActive(false);
         skipeTrackVideoBtn.SetActive(false);
         mainCamera.SetActive(true);

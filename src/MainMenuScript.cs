@@ -311,8 +311,11 @@ public class MainMenuScript : MonoBehaviour
     }
     private void OnApplicationPause(bool pauseStatus)
     {
-        Debug.Log("Game is exit from MainMenu  scene****************************************************************");
-        ConsoliAds.Instance.LogEvent("ExitGame", "MainMenuScene", "Game is Exit", 0);
+        if (pauseStatus)
+        {
+            Debug.Log("Game is exit from MainMenu  scene****************************************************************");
+            ConsoliAds.Instance.LogEvent("ExitGame", "MainMenuScene", "Game is Exit", 0);
+        }
 
     }
 

@@ -142,8 +142,11 @@ public class SelectionScript : MonoBehaviour
 
       
 
-        Debug.Log("Game is exit from Selection  scene****************************************************************");
-        ConsoliAds.Instance.LogEvent("ExitGame", "SelectionScene", "Game is Exit", 0);
+        if (pauseStatus)
+        {
+            Debug.Log("Game is exit from Selection  scene****************************************************************");
+            ConsoliAds.Instance.LogEvent("ExitGame", "SelectionScene", "Game is Exit", 0);
+        }
 
     }
 }
