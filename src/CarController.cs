@@ -47,7 +47,7 @@ public class CarController : MonoBehaviour
     public float totalRotation;
     private bool reachedMaxRotation;
     private bool isMouseUp;
-    private int platform;
+    private RuntimePlatform platform;
     private RaycastHit hitt;
 
     public int i;
@@ -70,7 +70,7 @@ public class CarController : MonoBehaviour
 		isForwardGear = true;
         apply_gas = false;
         apply_brakes = false;
-        platform = (int)Application.platform;
+        platform = Application.platform;
         carscript = (CarController)transform.GetComponent("CarController");
         flag = false;
         isGameStart = false;
@@ -157,9 +157,8 @@ public class CarController : MonoBehaviour
 
             if (Input.touchCount == 0)
             {
-                // Compares the raw platform value: with no touch on these platforms, both pedals
-                // are released.
-                if (platform == 11 || platform == 8)
+                // With no touch on the phone platforms, both pedals are released.
+                if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
                 {
                     power = 0.0f;
                     brake = 0.0f;
@@ -170,7 +169,7 @@ public class CarController : MonoBehaviour
 
             // The mouse branch never sets this true, so there the engine pitch can only fall.
             touchDown = false;
-            if (platform == 0 || platform == 7)
+            if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
 

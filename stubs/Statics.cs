@@ -54,7 +54,7 @@ namespace UnityEngine
     public enum KeyCode { Escape = 27 }
 
     /// <summary>Unity's numbers for the platforms that the scripts test.</summary>
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
 
     public static class Application
     {
