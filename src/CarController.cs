@@ -71,7 +71,7 @@ public class CarController : MonoBehaviour
         apply_gas = false;
         apply_brakes = false;
         platform = Application.platform;
-        carscript = (CarController)transform.GetComponent("CarController");
+        carscript = GetComponent<CarController>();
         flag = false;
         isGameStart = false;
 		// Pedals and gear lever are looked up by exact scene object name. If any is missing, the
@@ -98,7 +98,7 @@ public class CarController : MonoBehaviour
         enginePower = 65.0f;
         // A missing key reads as 0, so only the rear wheels are driven until the preference is set
         // to 1.
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 
 
         sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle", typeof(AudioClip));
@@ -118,14 +118,14 @@ public class CarController : MonoBehaviour
     /// Turns input handling and the four control objects on or off together. Update does nothing
     /// until this is called with true.
     /// </summary>
-    public void isGameStarted(bool str)
+    public void isGameStarted(bool started)
     {
 
-        isGameStart = str;
-        gas.SetActive(str);
-        breakpad.SetActive(str);
-        gear.SetActive(str);
-        gear_base.SetActive(str);
+        isGameStart = started;
+        gas.SetActive(started);
+        breakpad.SetActive(started);
+        gear.SetActive(started);
+        gear_base.SetActive(started);
     }
 
     public bool isFourWheelDrive;
@@ -409,7 +409,7 @@ public class CarController : MonoBehaviour
 
 
             // With enginePower at 65 from Start, full gas gives 0.6 × 65 = 39 torque.
-            power *= enginePower * 1.0f;
+            power *= enginePower;
             // Preference 0 uses the steer field. Any other value uses tilt, where acceleration.x
             // of 0.5 gives a 10° wheel angle.
             if (PlayerPrefs.GetInt("steering") == 0)

@@ -96,11 +96,6 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
-        public Component GetComponent(string type)
-        {
-            return components.FirstOrDefault(c => c.GetType().Name == type);
-        }
-
         /// <summary>Finds active objects only, as Unity does.</summary>
         public static GameObject Find(string name)
         {
@@ -142,11 +137,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(string type)
-        {
-            return gameObject.GetComponent(type);
         }
     }
 
