@@ -18,7 +18,7 @@ public class GameLogicScript : MonoBehaviour
     private GameObject resumeBtnObj;
     private GameObject gameStop;
     private GameObject frontWheel;
-    private GameObject rareWheel;
+    private GameObject rearWheel;
     private GameObject helpScreen;
     private float lapTime;
     private bool isFuelReserve;
@@ -191,7 +191,7 @@ public class GameLogicScript : MonoBehaviour
         winText = GameObject.Find("WinText");
         pauseText = GameObject.Find("PauseText");
         frontWheel = GameObject.Find("FL");
-        rareWheel = GameObject.Find("RR");
+        rearWheel = GameObject.Find("RR");
         nextLevelBtn = GameObject.Find("NextButton");
         isFuelReserve = false;
         helpScreen.SetActive(false);
@@ -230,7 +230,7 @@ public class GameLogicScript : MonoBehaviour
             levelCompleteBarObj.SetActive(true);
             // The bar grows over 5 seconds, then iTween calls gameWin on this object. The clear
             // below stops a second tween from starting.
-            iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "gameWin", "oncompletetarget", (this.gameObject)));
+            iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "gameWin", "oncompletetarget", gameObject));
             youWinGame = false;
             GameObject.Find("FuelSound").GetComponent<AudioSource>().Stop();
         }
@@ -353,10 +353,10 @@ public class GameLogicScript : MonoBehaviour
     #endregion
 
     #region Game_Object_Position_Rotation
-    private void GameObjectPostion_Rotation_Method(GameObject cameraObject, float pX, float pY, float pZ, float rX, float rY, float rZ)
+    private void GameObjectPostion_Rotation_Method(GameObject gameObj, float pX, float pY, float pZ, float rX, float rY, float rZ)
     {
-        cameraObject.transform.localPosition = new Vector3(pX, pY, pZ);
-        cameraObject.transform.localRotation = Quaternion.Euler(rX, rY, rZ);
+        gameObj.transform.localPosition = new Vector3(pX, pY, pZ);
+        gameObj.transform.localRotation = Quaternion.Euler(rX, rY, rZ);
     }
 
     #endregion
@@ -371,7 +371,7 @@ public class GameLogicScript : MonoBehaviour
     private System.Collections.IEnumerator LevelBar_IEnumerator()
     {
         levelCompleteBarObj.SetActive(true);
-        iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "HidetheLevelBar", "oncompletetarget", (this.gameObject)));
+        iTween.ScaleTo(GameObject.Find("LevelProBar"), iTween.Hash("x", 1.9, "islocal", true, "easeType", iTween.EaseType.linear, "time", 5f, "onComplete", "HidetheLevelBar", "oncompletetarget", gameObject));
         yield return new WaitForSeconds(4.0f);
         // Setting this flag makes Update run the win bar and, through it, gameWin.
         youWinGame = true;
@@ -467,13 +467,13 @@ public class GameLogicScript : MonoBehaviour
         // From here on currentLevel holds the next level. replayBtn undoes this step when
         // replaying.
         GameManager.Instance.currentLevel += 1;
-        int num = PlayerPrefs.GetInt("trackcounter", 0);
+        int trackCounter = PlayerPrefs.GetInt("trackcounter", 0);
         // trackcounter rises by at most one per win and is capped at 10. For example, winning
         // level 3 makes currentLevel 4, so a stored 3 becomes 4.
-        if (num < 10 && GameManager.Instance.currentLevel > num)
+        if (trackCounter < 10 && GameManager.Instance.currentLevel > trackCounter)
         {
-            num += 1;
-            PlayerPrefs.SetInt("trackcounter", num);
+            trackCounter += 1;
+            PlayerPrefs.SetInt("trackcounter", trackCounter);
         }
     }
     ///////////////For Watching Reward Video and continue the Game///////////////////////////
