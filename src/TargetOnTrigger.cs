@@ -17,7 +17,7 @@ public class TargetOnTrigger : MonoBehaviour {
     void OnTriggerEnter(Collider c)
     {
         // Matches any collider whose object name contains "Player".
-        if(c.GetComponent<Collider>().gameObject.name.Contains("Player"))
+        if(c.gameObject.name.Contains("Player"))
         {
             Debug.Log("Car Collides");
         }
