@@ -21,7 +21,7 @@ public class SelectionScript : MonoBehaviour
         
 
 
-        Debug.Log("Enter in loading Screen  " + LoadingBack.gameObject.name);
+        Debug.Log("Enter in loading Screen  " + LoadingBack.name);
 
 
 
